@@ -1,0 +1,9 @@
+// 弹跳方向枚举
+public enum DirectionBounce
+{
+    /// <summary>
+    /// Left is 0, so a default DirectionBounce value means Left.
+    /// </summary>
+    Left,
+    Right
+}
