@@ -15,7 +15,7 @@ public class ItemCoin : DAOBase
     {
         if(col.CompareTag("Player") && !hasAction)
         {
-            if(coinType == CoinType.Normal)
+            if(coinType == CoinType.Small)
             {
                 // While enlarged, the ball passes through a normal ring without collecting it, and
                 // hasAction stays false so the ring can still be taken later at normal size.

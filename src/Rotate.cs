@@ -28,7 +28,7 @@ public class Rotate : MonoBehaviour
 			yield return new WaitForSeconds(0.016666668f);
 			if(isPlay)
 			{
-				if(direction == DirectionBounce.Increase)
+				if(direction == DirectionBounce.Left)
 				{
 					// Speed is degrees per step, so about sixty times speed each second.
 					rotation.z += speed;

@@ -78,6 +78,7 @@ public class ServerConfig : MonoBehaviour {
 	}
 
 	private void showUpdate(){
+		Application.OpenURL (PRE_LINK + getPackageName ());
 	}
 
 	public static string getMoreLink(){

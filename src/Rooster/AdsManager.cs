@@ -1,0 +1,28 @@
+namespace Rooster
+{
+    /// <summary>
+    /// The game's ad calls, carried out by ServerConfig's ad rules.
+    /// </summary>
+    public class AdsManager : SingletonGame<AdsManager>
+    {
+        public void ShowBanner()
+        {
+            ServerConfig.showBannerAd();
+        }
+
+        public void HideBanner()
+        {
+            ServerConfig.hideBannerView();
+        }
+
+        public void RequestInterestitial()
+        {
+            ServerConfig.loadInterAds();
+        }
+
+        public void ShowInterestitial()
+        {
+            ServerConfig.showInterstitialAd("over");
+        }
+    }
+}
