@@ -10,8 +10,12 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public static class Host
 {
+    /// <summary>
+    /// The remote config is looked for on this machine, where README serves its sample.
+    /// </summary>
     public static void Main()
     {
+        PlayerPrefs.SetString("DOMAIN", "127.0.0.1:8000");
         Start();
         string line;
         while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
