@@ -60,15 +60,11 @@ namespace GoogleMobileAds.Api
 
     public class BannerView
     {
-        public string adUnitId;
-        public AdSize size;
         public bool loaded;
         public bool shown;
 
         public BannerView(string adUnitId, AdSize size, AdPosition position)
         {
-            this.adUnitId = adUnitId;
-            this.size = size;
         }
 
         public void LoadAd(AdRequest request)
@@ -91,8 +87,6 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
-        public string adUnitId;
-        public AdRequest request;
         public int shown;
         bool loaded;
         public event EventHandler<EventArgs> AdLoaded;
@@ -100,12 +94,10 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
 
         public void LoadAd(AdRequest request)
         {
-            this.request = request;
             loaded = true;
             if (AdLoaded != null)
             {
