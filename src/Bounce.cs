@@ -162,17 +162,17 @@ public class Bounce : SingletonGame<Bounce>
             if (hit2.collider.CompareTag("Water") && !isPumper && !isWater)
             {
                 isWater = true;
-                jumpHeight = 6.5f;
+                ResetJumpPop();
                 SoundManager.Instance.PlaySound("water");
             }
         }
         else
         {
-            // Leaving water restores the base height, even if a power-up had raised it.
+            // Leaving water restores the height for the current state.
             if (isWater)
             {
                 isWater = false;
-                jumpHeight = beginJumpHeight;
+                ResetJumpPop();
             }
         }
     }
@@ -231,8 +231,8 @@ public class Bounce : SingletonGame<Bounce>
     }
 
     /// <summary>
-    /// Starting a different power-up restarts the single shared TimerBar, so its callback replaces
-    /// this one and the speed is never reset.
+    /// Starting a different power-up restarts the single shared TimerBar, which resets the speed
+    /// when it ends.
     /// </summary>
     public void Speed()
     {
@@ -300,7 +300,7 @@ public class Bounce : SingletonGame<Bounce>
         SingletonGame<TimerBar>.Instance.StartTimer(() =>
         {
             isJumpSupport = false;
-            jumpHeight = beginJumpHeight;
+            ResetJumpPop();
         });
     }
 
@@ -352,7 +352,7 @@ public class Bounce : SingletonGame<Bounce>
 
         ActiveWater();
         isPumper = true;
-        jumpHeight = 8.7f;
+        ResetJumpPop();
         trans.localScale = Vector3.one * 1.5f;
     }
 
@@ -370,7 +370,7 @@ public class Bounce : SingletonGame<Bounce>
 
         DeactiveWater();
         isPumper = false;
-        jumpHeight = beginJumpHeight;
+        ResetJumpPop();
         trans.localScale = Vector3.one;
     }
 

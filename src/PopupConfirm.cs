@@ -17,6 +17,7 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
 
     private Action OnActionYes;
     private Action OnActionNo;
+    private int shows;
 
     public PopupConfirm Show(string message, Action OnActionYes)
     {
@@ -28,6 +29,7 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
     /// </summary>
     public PopupConfirm Show(string message, Action OnActionYes, Action OnActionNo)
     {
+        shows++;
         fade.gameObject.SetActive(true);
         fade.PlayForward();
         popup.gameObject.SetActive(true);
@@ -87,10 +89,15 @@ public class PopupConfirm : SingletonGame<PopupConfirm>
     void Hide()
     {
         // The objects stay active for 0.5 s so the reverse tweens can play before they are
-        // deactivated.
+        // deactivated, unless the popup is shown again meanwhile.
         fade.PlayReverse();
         popup.PlayReverse();
+        int shown = shows;
         Run.After(0.5f, () => {
+            if (shown != shows)
+            {
+                return;
+            }
             fade.gameObject.SetActive(false);
             popup.gameObject.SetActive(false);
         });

@@ -3,6 +3,7 @@ using System.Collections;
 using System.IO;
 using GoogleMobileAds.Api;
 using System;
+using System.Globalization;
 
 public class ServerConfig : MonoBehaviour {
 
@@ -151,15 +152,15 @@ public class ServerConfig : MonoBehaviour {
 	}
 	
 	public static float timeShowBanner(){
-		return float.Parse(PlayerPrefs.GetString(TIME_SHOW_BANNER, "60"));
+		return float.Parse(PlayerPrefs.GetString(TIME_SHOW_BANNER, "60"), CultureInfo.InvariantCulture);
 	}
 	
 	public static float speed(){
-		return float.Parse(PlayerPrefs.GetString(SPEED, "0.05"));
+		return float.Parse(PlayerPrefs.GetString(SPEED, "0.05"), CultureInfo.InvariantCulture);
 	}
 	
 	public static float timeHideBanner(){
-		return float.Parse(PlayerPrefs.GetString(TIME_HIDE_BANNER, "10"));
+		return float.Parse(PlayerPrefs.GetString(TIME_HIDE_BANNER, "10"), CultureInfo.InvariantCulture);
 	}
 	
 	private  IEnumerator loadFromServer(){
@@ -173,7 +174,7 @@ public class ServerConfig : MonoBehaviour {
 		string line =null;
 		int version = currentVersion;
 		while ((line = sr.ReadLine()) != null) {
-			string[] data = line.Split('=');
+			string[] data = line.Split(new char[] { '=' }, 2);
 			Debug.Log("line data: " + line+" | data: " + data.Length);
 			if(data.Length < 2){
 				continue;

@@ -14,6 +14,7 @@ public class TimerBar : SingletonGame<TimerBar>
     private Rect rect;
     private float currentTime;
     private MeshRenderer mesh;
+    private System.Action onFinish;
 
     private void Start()
     {
@@ -27,10 +28,11 @@ public class TimerBar : SingletonGame<TimerBar>
     public void StartTimer(System.Action onFinish)
     {
         mesh.enabled = true;
-        // When a timer is restarted, currentTime is not reset, so the new timer only runs for
-        // whatever time was left.
+        // A restarted timer runs the full time again and ends every power-up still running.
+        currentTime = totalTime;
+        this.onFinish += onFinish;
         StopCoroutine("UpdateTimer");
-        StartCoroutine("UpdateTimer", onFinish);
+        StartCoroutine("UpdateTimer", this.onFinish);
     }
 
     private IEnumerator UpdateTimer(System.Action onFinish)
@@ -45,6 +47,7 @@ public class TimerBar : SingletonGame<TimerBar>
 
             if (currentTime <= 0)
             {
+                this.onFinish = null;
                 if (onFinish != null)
                 {
                     onFinish();

@@ -44,8 +44,13 @@ public class RuleTests
     [Fact]
     public void RemoteConfigIsSavedAndANewerVersionOpensTheStore()
     {
-        MenuWithConfig("VERSION_CODE=2\nPACKAGE_NAME=game.package\nTOTAL_INTER_ADS = 5\nnot a setting\n");
+        MenuWithConfig("VERSION_CODE=2\nPACKAGE_NAME=game.package\nTOTAL_INTER_ADS = 5\nnot a setting\nMORE_GAME=https://store.example/apps?id=dev\nSPEED=0.5\n");
         Assert.Equal("5", PlayerPrefs.GetString("TOTAL_INTER_ADS"));
+        Assert.Equal("https://store.example/apps?id=dev", ServerConfig.getMoreLink());
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Equal(0.5f, ServerConfig.speed());
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(2, PlayerPrefs.GetInt("VERSION_CODE"));
         Assert.Contains("OpenURL: " + ServerConfig.PRE_LINK + "game.package", Play.Output());
         Assert.True(ServerConfig.getBannerView().loaded);
@@ -169,12 +174,15 @@ public class RuleTests
     }
 
     [Fact]
-    public void ARestartedTimerRunsOnlyWhatWasLeftAndDropsTheFirstCallback()
+    public void ARestartedTimerRunsInFullAndEndsEveryPowerUp()
     {
         Play.Level(1);
         Play.Do("touch Speed", "frames 240", "touch Jump", "frames 250");
+        Assert.Equal(20.7f, Play.Ball.jumpHeight);
+        Assert.True(Play.Get<MeshRenderer>("TimerBar").enabled);
+        Play.Do("frames 250");
         Assert.Equal(7.7f, Play.Ball.jumpHeight);
-        Assert.Equal(7, Play.Ball.moveSpeed);
+        Assert.Equal(3, Play.Ball.moveSpeed);
         Assert.False(Play.Get<MeshRenderer>("TimerBar").enabled);
     }
 
