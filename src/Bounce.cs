@@ -213,21 +213,21 @@ public class Bounce : SingletonGame<Bounce>
         // uniform.
         vWallRight.x = trans.position.x + DAOcircleCollider.radius * trans.localScale.y + 0.015f;
         vWallRight.y = trans.position.y;
-        return (bool)Physics2D.Linecast(trans.position, vWallRight, groundMask);
+        return Physics2D.Linecast(trans.position, vWallRight, groundMask);
     }
 
     private bool IsWallLeft()
     {
         vWallLeft.x = trans.position.x - DAOcircleCollider.radius * trans.localScale.y - 0.015f;
         vWallLeft.y = trans.position.y;
-        return (bool)Physics2D.Linecast(trans.position, vWallLeft, groundMask);
+        return Physics2D.Linecast(trans.position, vWallLeft, groundMask);
     }
 
     private bool IsGround()
     {
         vGround.x = trans.position.x;
         vGround.y = trans.position.y - DAOcircleCollider.radius * trans.localScale.y - 0.25f;
-        return (bool)Physics2D.Linecast(trans.position, vGround, groundMask);
+        return Physics2D.Linecast(trans.position, vGround, groundMask);
     }
 
     /// <summary>

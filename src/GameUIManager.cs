@@ -15,10 +15,6 @@ public class GameUIManager : SingletonGame<GameUIManager>
     public GameObject popupSettings;
     public tk2dButton buttonPause;
 
-    public GameUIManager()
-    {
-    }
-
     void Start()
     {
         // The pause button opens the settings popup.

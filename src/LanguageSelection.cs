@@ -8,10 +8,6 @@ public class LanguageSelection : MonoBehaviour
 
 	static EventDelegate.Callback sv;
 
-	public LanguageSelection(){
-
-	}
-	
 	void Awake ()
 	{
 		mList = GetComponent<UIPopupList>();

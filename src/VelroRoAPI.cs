@@ -73,9 +73,7 @@ public class VelroRoAPI
 	public static AndroidJavaObject CurrentActivity()
 	{
 		var jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		var currentActivity = jc.GetStatic<AndroidJavaObject>("currentActivity");
-
-		return currentActivity;
+		return jc.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
 	static void CallStatic(string methodName, params object[] args)
