@@ -6,5 +6,5 @@ public enum APFsmStateEvent
     eEnter,
     eUpdate,
     eLeave,
-    _eMax,       // (不是真实事件，作为最大值标志)
+    _eMax,       // (not a real event; marks the maximum)
 };

@@ -1,4 +1,4 @@
-// 弹跳起点类型枚举
+// How the ball starts a level
 public enum BounceBeginType
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// 弹跳方向枚举
+// The direction the ball rolls
 public enum DirectionBounce
 {
     /// <summary>

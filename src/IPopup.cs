@@ -1,10 +1,10 @@
 /// <summary>
-/// 可弹窗的界面接口
+/// A screen that pops up
 /// </summary>
 public interface IPopup
 {
-    // 显示界面
+    // Shows the screen
     void Show();
-    // 隐藏界面
+    // Hides the screen
     void Hide();
 }
