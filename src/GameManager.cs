@@ -15,9 +15,9 @@ public class GameManager : SingletonGame<GameManager>
     private void Awake()
     {
         // The level prefab is chosen by the saved current level number, for example "Level5".
-        PrefapUtils.LoadPrefab("Level" + GameSharedPref.GetCurrentLevel(), true);
+        PrefabUtils.LoadPrefab("Level" + GameSharedPref.GetCurrentLevel(), true);
         SingletonGame<AdsManager>.Instance.HideBanner();
-        SingletonGame<AdsManager>.Instance.RequestInterestitial();
+        SingletonGame<AdsManager>.Instance.RequestInterstitial();
     }
 
     private void Start()

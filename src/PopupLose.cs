@@ -14,7 +14,7 @@ public class PopupLose : SingletonGame<PopupLose>, IPopup
     /// </summary>
     public void Show()
     {
-        AdsManager.Instance.ShowInterestitial();
+        AdsManager.Instance.ShowInterstitial();
     }
 
     public void OnClickMap()

@@ -19,7 +19,7 @@ public class PopupWin : SingletonGame<PopupWin>, IPopup
             GameSharedPref.SetMaxLevel(next);
         }
         SingletonGame<GPSManager>.Instance.PutTimer(SingletonGame<LevelManager>.Instance.totalTime);
-        AdsManager.Instance.ShowInterestitial();
+        AdsManager.Instance.ShowInterstitial();
     }
 
     public void OnClickNext()

@@ -59,7 +59,7 @@ public class ServerConfig : MonoBehaviour {
 	
 	private const string TOTAL_INTER_ADS = "TOTAL_INTER_ADS";
 	private static  InterstitialAd interstitial;
-    private static bool firstShowInterstitialaAd = false;
+    private static bool firstShowInterstitialAd = false;
 	private static  int countToShowInterstitialAd = 0;
 
 	private int currentVersion = 1;
@@ -98,7 +98,7 @@ public class ServerConfig : MonoBehaviour {
 		return res;
 	}
 
-	public static bool allowAbmob(string location){
+	public static bool allowAdmob(string location){
 		if (location == null || location.Length == 0) {
 			return false;
 		}
@@ -222,7 +222,7 @@ public class ServerConfig : MonoBehaviour {
 	}
 	
 	public static void showInterstitialAd(string location){
-		if (!allowAbmob (location)) {
+		if (!allowAdmob (location)) {
 			return;
 		}
 		if(PlayerPrefs.GetString(USE_STARTAPP,"false").Equals("true")){

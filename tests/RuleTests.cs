@@ -76,8 +76,8 @@ public class RuleTests
         }
         Assert.Equal(ServerConfig.totalInterAds() + 1, shows[1] - shows[0]);
         Assert.True(ServerConfig.getInterstitialAd().IsLoaded());
-        Assert.False(ServerConfig.allowAbmob("pause"));
-        Assert.False(ServerConfig.allowAbmob(""));
+        Assert.False(ServerConfig.allowAdmob("pause"));
+        Assert.False(ServerConfig.allowAdmob(""));
         PlayerPrefs.SetString("USE_STARTAPP", "true");
         for (int i = 0; i < 10; i++)
         {

@@ -15,12 +15,12 @@ namespace Rooster
             ServerConfig.hideBannerView();
         }
 
-        public void RequestInterestitial()
+        public void RequestInterstitial()
         {
             ServerConfig.loadInterAds();
         }
 
-        public void ShowInterestitial()
+        public void ShowInterstitial()
         {
             ServerConfig.showInterstitialAd("over");
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Rooster
 {
-    public class PrefapUtils
+    public class PrefabUtils
     {
         /// <summary>
         /// Puts a copy of the named prefab into the scene, active or not.
