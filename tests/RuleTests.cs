@@ -12,7 +12,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: remote config, ads, the device bridge, play games and the ball's rules.
+/// The rules the game rests on: remote config, ads, the device bridge, play games and the ball's rules.
 /// </summary>
 public class RuleTests
 {

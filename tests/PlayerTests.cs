@@ -7,9 +7,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, played from the scene the player reaches it through.
+/// What a player does, one test each, played from the scene the player reaches it through.
 /// </summary>
-public class JobTests
+public class PlayerTests
 {
     [Fact]
     public void MenuFirstRunStoresDefaultsShowsBannerAndPlaysMusic()
